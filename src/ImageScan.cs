@@ -109,7 +109,8 @@ namespace CheckScan
 
                     strErrorDescription = this.GetErrorMessage(iState);
 
-                    // A throw skips USE_Exit below, so the device stays open.
+                    // The device is closed before the throw, as after a successful scan.
+                    USEASY.USE_Exit(USEASY.USE_OKAY);
                     throw (new Exception(strErrorDescription));
                 }
                 else

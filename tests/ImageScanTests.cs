@@ -94,15 +94,15 @@ namespace CheckScan.Tests
             objScan.InitScanner();
             var ex = Assert.Throws<Exception>(() => objScan.ScanImage(false));
             Assert.Equal("No Documents in track, Please fill the document tray and re-scan it.", ex.Message);
+
+            // The throw closed the scanner, so the next scan finds it closed and returns nothing.
+            Assert.Empty(objScan.ScanImage(false));
         }
 
         [Fact]
-        public void Exitscanner_ClosesTheDeviceThatAThrowLeftOpen()
+        public void Exitscanner_ClosesTheDevice()
         {
             objScan.InitScanner();
-            Assert.Throws<Exception>(() => objScan.ScanImage(false));
-            Assert.Throws<Exception>(() => objScan.ScanImage(false));
-
             objScan.Exitscanner();
             Assert.Empty(objScan.ScanImage(false));
         }
