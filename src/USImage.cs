@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace CheckScan
 {
@@ -271,7 +272,7 @@ namespace CheckScan
         /// </summary>
         [DllImport("USImage.DLL")]
         public static extern int USGetTIFFTag( ref typUSImage pstUSImage, uint uiTIFFTagSeek, ref uint uiTIFFTagFieldType, 
-                                                ref uint ulTIFFTagLength, ref uint uiTIFFFieldOffset, String pcBuffer, 
+                                                ref uint ulTIFFTagLength, ref uint uiTIFFFieldOffset, StringBuilder pcBuffer, 
                                                 int iBufferSize);
 
         [DllImport("USImage.DLL")]
