@@ -28,9 +28,9 @@ namespace CheckScan
             iStatus = USEASY.USE_Init(lpVendorID);
             if (iStatus != 0)
             {
-                // Turns the status into text by asking GetInfo for code + 1000, the offset for
-                // English error messages.
-                USEASY.USE_GetInfo(iStatus + 1000, lpBuffer, ref lpInt);
+                // Turns the status into text by asking GetInfo for code + the offset for English
+                // error messages.
+                USEASY.USE_GetInfo(iStatus + USEASY.USE_ENGLISHERROROFFSET, lpBuffer, ref lpInt);
                 strReturnMessage = "Error Initializing Scanner, Exit, then turn on or attach scanner:  " + lpBuffer;
                 throw (new Exception(strReturnMessage));
             }
@@ -43,7 +43,7 @@ namespace CheckScan
 
         public void Exitscanner()
         {
-            USEASY.USE_Exit(0);
+            USEASY.USE_Exit(USEASY.USE_OKAY);
         }
 
 
@@ -97,14 +97,14 @@ namespace CheckScan
                 {
                     // An empty feeder after at least one document means the batch is done. On the
                     // first document it is reported as an error instead.
-                    if (iState == (int)USEASY.USE_ERROR_FEEDER_EMPTY && i > 0)
+                    if (iState == USEASY.USE_ERROR_FEEDER_EMPTY && i > 0)
                     {
                         break;
                     }
                     // Codes outside 0 to USE_ERROR_STOPPED are reported as unknown.
-                    if (iState < (int)USEASY.USE_OKAY || iState > (int)USEASY.USE_ERROR_STOPPED)
+                    if (iState < USEASY.USE_OKAY || iState > USEASY.USE_ERROR_STOPPED)
                     {
-                        iState = (int)USEASY.USE_ERROR_UNKNOWN;
+                        iState = USEASY.USE_ERROR_UNKNOWN;
                     }
 
                     strErrorDescription = this.GetErrorMessage(iState);
@@ -149,9 +149,7 @@ namespace CheckScan
 
             iState = USEASY.USE_GetImage(iImageIndex, bImageBuffer);
 
-            var bResultImageBase64String = Convert.ToBase64String(bImageBuffer);
-
-            return bResultImageBase64String;
+            return Convert.ToBase64String(bImageBuffer);
         }
 
         private string GetErrorMessage(int iStatus)
@@ -160,30 +158,30 @@ namespace CheckScan
             var strErrorDescription = "Unknown error, Please try again.";
             switch (iStatus)
             {
-                case (int)USEASY.USE_ERROR_FEEDER_EMPTY:
+                case USEASY.USE_ERROR_FEEDER_EMPTY:
                     strErrorDescription = "No Documents in track, Please fill the document tray and re-scan it.";
                     break;
-                case (int)USEASY.USE_ERROR_JAM:
+                case USEASY.USE_ERROR_JAM:
                     strErrorDescription = "Scanner JAM, Please clear the scanner and re-scan it.";
                     break;
 
-                case (int)USEASY.USE_ERROR_SCANSIZE:
+                case USEASY.USE_ERROR_SCANSIZE:
                     strErrorDescription = "Image is under size or over size. Pull the check and re-scan it";
                     break;
 
-                case (int)USEASY.USE_ERROR_BLOCK_SENSOR:
+                case USEASY.USE_ERROR_BLOCK_SENSOR:
                     strErrorDescription = "Blocked Sensor. Pull the check and re-scan it";
                     break;
 
-                case (int)USEASY.USE_ERROR_ENDORSE_ERROR:
+                case USEASY.USE_ERROR_ENDORSE_ERROR:
                     strErrorDescription = "Endorsement Error. Pull the check and re-scan it";
                     break;
 
-                case (int)USEASY.USE_ERROR_NOSCANNER:
+                case USEASY.USE_ERROR_NOSCANNER:
                     strErrorDescription = "No Scanner Found. Turn on or attach scanner";
                     break;
 
-                case (int)USEASY.USE_ERROR_NOCONNECTION:
+                case USEASY.USE_ERROR_NOCONNECTION:
                     strErrorDescription = "Unable to connect to scanner, Check scanner and installed software.";
                     break;
             }
