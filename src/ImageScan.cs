@@ -55,7 +55,7 @@ namespace CheckScan
         {
             List<ScanImage> objModel = new List<ScanImage>();
 
-            int lpiMICRFormats = 0;
+            int lpiScanMode = 0;
 
             int lpFrontSize = 0;
             int lpReverseSize = 0;
@@ -64,18 +64,18 @@ namespace CheckScan
             int lpUVSize = 0;
 
             StringBuilder lpBuffer = new StringBuilder(100);
-            StringBuilder lpTempBuf = new StringBuilder(100);
+            StringBuilder lpMICRBuffer = new StringBuilder(100);
 
             string strErrorDescription = "";
-            int count2 = count;
+            int iDocumentLimit = count;
             int i = 0;
             int iState = 0;
-            lpiMICRFormats = 0;
+            lpiScanMode = 0;
             USEASY.USE_SetParam(USEASY.USE_MICRFORMAT, USEASY.USE_AUTO_MICRFORMAT);
-            iState = USEASY.USE_GetInfo(USEASY.USE_SCANMODE, lpBuffer, ref lpiMICRFormats);
+            iState = USEASY.USE_GetInfo(USEASY.USE_SCANMODE, lpBuffer, ref lpiScanMode);
             // Only the batch bit of the mode that was read is kept; the result is not used after
             // this.
-            lpiMICRFormats &= USEASY.USE_SCANMODE_SCANBATCH;
+            lpiScanMode &= USEASY.USE_SCANMODE_SCANBATCH;
 
             lpFrontSize = 0;
             lpReverseSize = 0;
@@ -88,9 +88,9 @@ namespace CheckScan
             i = 0;
             // If the GetInfo call above fails, iState is non-zero, the loop never runs and the
             // list comes back empty.
-            while (iState == 0 && count2 > i)
+            while (iState == 0 && iDocumentLimit > i)
             {
-                iState = USEASY.USE_Scan(lpTempBuf, ref lpFrontSize,
+                iState = USEASY.USE_Scan(lpMICRBuffer, ref lpFrontSize,
                     ref lpReverseSize, ref ipFrontGraySize, ref ipReverseGraySize, ref lpUVSize);
 
                 if (iState != 0)
@@ -121,13 +121,13 @@ namespace CheckScan
                     {
                         FrontImage = GetImageBase64String(1, lpFrontSize, i, 0),
                         RearImage = GetImageBase64String(2, lpReverseSize, i, 0),
-                        MICRText = lpTempBuf.ToString()
+                        MICRText = lpMICRBuffer.ToString()
                     });
                     if (isBatch)
                     {
                         // In batch mode the limit grows with each document, so only the
                         // feeder-empty break or an error ends the loop.
-                        count2++;
+                        iDocumentLimit++;
                     }
                     i++;
                 }
