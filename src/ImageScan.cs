@@ -26,7 +26,7 @@ namespace CheckScan
             strReturnMessage = "Initializing:  Please wait.";
 
             iStatus = USEASY.USE_Init(lpVendorID);
-            if (iStatus != 0)
+            if (iStatus != USEASY.USE_OKAY)
             {
                 // Turns the status into text by asking GetInfo for code + the offset for English
                 // error messages.
@@ -88,12 +88,12 @@ namespace CheckScan
             i = 0;
             // If the GetInfo call above fails, iState is non-zero, the loop never runs and the
             // list comes back empty.
-            while (iState == 0 && iDocumentLimit > i)
+            while (iState == USEASY.USE_OKAY && iDocumentLimit > i)
             {
                 iState = USEASY.USE_Scan(lpMICRBuffer, ref lpFrontSize,
                     ref lpReverseSize, ref ipFrontGraySize, ref ipReverseGraySize, ref lpUVSize);
 
-                if (iState != 0)
+                if (iState != USEASY.USE_OKAY)
                 {
                     // An empty feeder after at least one document means the batch is done. On the
                     // first document it is reported as an error instead.
